@@ -41,4 +41,16 @@ namespace Game.Train {
             }
         }
     }
+
+    public class PassengerCar : Vehicle {
+        public override bool HasControlPost => false;
+    }
+
+    public class CargoCar : Vehicle {
+        public override bool HasControlPost => false;
+    }
+
+    public class Locomotive : Vehicle {
+        public override bool HasControlPost => true;
+    }
 }

@@ -1,0 +1,9 @@
+namespace Game.Board
+{
+    /// <summary>
+    /// The drawing of a connection.
+    /// </summary>
+    public abstract class BoardConnection : BoardElement
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Game.Board
+{
+    public class BoardSwitch : MonoBehaviour
+    {
+    }
+}
