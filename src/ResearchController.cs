@@ -84,9 +84,10 @@ namespace Game
             {
                 researchController.ResearchProgress = researchProgress.Select(item => item.Load())
                     .ToLookup(item => item.Research);
-                // The restored current item is the saved object itself, not one of the items just
-                // rebuilt, so further advances on it do not change the lookup.
-                researchController.CurrentResearch = currentResearch;
+                // The restored current item is the one of the same id just rebuilt, so further
+                // advances on it change the lookup.
+                researchController.CurrentResearch = researchController.ResearchProgress.SelectMany(item => item)
+                    .FirstOrDefault(item => item.Id == currentResearch?.Id);
             }
         }
 

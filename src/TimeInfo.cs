@@ -31,9 +31,8 @@ namespace Game
             // taken again on the next call.
             if (startOfTime.CompareTo(TimeSpan.Zero) == 0)
                 startOfTime = currentTimeOfDay;
-            // Ticks turned into a DateTime so the time can be formatted; hour and minute are
-            // separated by a dot.
-            timeText.text = $"{new DateTime(currentTimeOfDay.Ticks):HH\\.mm:ss}";
+            // Ticks turned into a DateTime so the time can be formatted.
+            timeText.text = $"{new DateTime(currentTimeOfDay.Ticks):HH:mm:ss}";
         }
 
         public void TimeNormal()

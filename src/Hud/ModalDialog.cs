@@ -99,28 +99,30 @@ namespace Game.Hud
         {
             Debug.Log("Modal Continue clicked");
             Disable();
-            // Disable runs first so a callback that opens another dialog is not hidden right
-            // after.
+            TimeController.ResumeTime();
+            // Disable and ResumeTime run first so a callback that opens another dialog is not
+            // hidden right after and keeps time paused.
             if (ContinueAction != null)
             {
-                ContinueAction();
-                // Cleared after running, so an action that sets a new ContinueAction while running
-                // loses it.
+                var continueAction = ContinueAction;
+                // Cleared before running, so an action that opens the next dialog keeps that
+                // dialog's ContinueAction.
                 ContinueAction = null;
+                continueAction();
             }
-            TimeController.ResumeTime();
         }
 
         public void SkipClicked()
         {
             Debug.Log("Modal Skip clicked");
             Disable();
+            TimeController.ResumeTime();
             if (SkipAction != null)
             {
-                SkipAction();
+                var skipAction = SkipAction;
                 SkipAction = null;
+                skipAction();
             }
-            TimeController.ResumeTime();
         }
     }
 }

@@ -98,7 +98,7 @@ namespace Game.Hud.Menu
         }
 
         /// <summary>
-        /// A new item gets no data until the next frame, when the key exists and SetTrain runs.
+        /// A new item gets its train at once.
         /// </summary>
         private void CheckOrCreate(Train.Train train, Dictionary<string, TrainsPanelItem> shownTrains, GameObject contentPanel)
         {
@@ -110,13 +110,14 @@ namespace Game.Hud.Menu
             {
                 var obj = Instantiate(TrainsPanelItem);
                 obj.Init(this);
+                obj.SetTrain(train);
                 obj.transform.SetParent(contentPanel.transform, false);
                 shownTrains.Add(train.Schedule.ReportingNumber, obj);
             }
         }
 
         /// <summary>
-        /// Same as above for trains not yet on the map; the item fills in on the next frame.
+        /// Same as above for trains not yet on the map.
         /// </summary>
         private void CheckOrCreate(ScheduledTrain train, Dictionary<string, TrainsPanelItem> shownTrains, GameObject contentPanel)
         {
@@ -128,6 +129,7 @@ namespace Game.Hud.Menu
             {
                 var obj = Instantiate(TrainsPanelItem);
                 obj.Init(this);
+                obj.SetScheduledTrain(train);
                 obj.transform.SetParent(contentPanel.transform, false);
                 shownTrains.Add(train.ReportingNumber, obj);
             }
