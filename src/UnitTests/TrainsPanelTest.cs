@@ -1,11 +1,8 @@
-using System.Collections.Generic;
 using Game;
-using Game.Board;
 using Game.Hud.Menu;
 using Game.Railroad;
 using Game.Train;
 using NUnit.Framework;
-using UIElements;
 using UnityEngine;
 using static UnitTests.StationInfoTest;
 
@@ -13,16 +10,6 @@ namespace UnitTests
 {
     public static class TrainsPanelTest
     {
-        private static Track NewTrack(float x)
-        {
-            var board = Add<BoardTrack>();
-            board.GridTrackPoints = new List<Vector2> {new Vector2(x, 0), new Vector2(x + 2, 2)};
-            board.Colors = ScriptableObject.CreateInstance<Colors>();
-            var track = ScriptableObject.CreateInstance<Track>();
-            track.InitTrack(board);
-            return track;
-        }
-
         private static TrainsPanelItem Row(GameObject content, string texts)
         {
             Assert.That(content.transform.childCount, Is.EqualTo(1));
@@ -50,11 +37,11 @@ namespace UnitTests
             panel.WaitingToEnterContent = new GameObject();
             panel.JustArrivedContent = new GameObject();
             var station = NewStation("S");
-            var platform = station.Tracks[1] = NewTrack(10);
+            var platform = station.Tracks[1] = TrackTest.MakeTrack(10, 0, 12, 2);
             platform.SetStation(station, 1);
             var atSemaphore = new Train(NewTrain("A", station, 0)) {CurrentSpeed = 20};
             atSemaphore.StopReasons.Add(StopReason.Semaphore);
-            atSemaphore.OccupiedNodes.Add(NewTrack(0));
+            atSemaphore.OccupiedNodes.Add(TrackTest.MakeTrack(0, 0, 2, 2));
             var arrived = new Train(NewTrain("J", station, 0)) {Head = platform};
             trains.Trains.AddRange(new[] {atSemaphore, arrived});
             trains.WaitingToEnter.AddRange(new[] {NewTrain("W", station, 0), NewTrain("V", station, 5)});
