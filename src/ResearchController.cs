@@ -150,7 +150,10 @@ namespace Game
 
         private void Awake()
         {
-            ResearchProgress = ResearchCatalog;
+            // Fresh items, so progress made here does not change the catalogue of later games.
+            ResearchProgress = ResearchCatalog.SelectMany(items => items)
+                .Select(item => new ResearchItem(item.Id, item.Research, item.Title, item.Description, item.PointsNeeded, item.Value))
+                .ToLookup(item => item.Research);
             buttonBlinker = ButtonImage.gameObject.AddComponent<Blinker>();
             buttonBlinker.Colorable = new ColorableImage(ButtonImage, Colors);
         }

@@ -8,16 +8,16 @@ using UnityEngine;
 namespace Game.Schedule
 {
     /// <summary>
-    /// Holds the day's scheduled trains sorted by prepare time and a cursor to the last one
-    /// released; trains up to and including the cursor have been dispatched.
+    /// Holds the day's scheduled trains and a cursor to the last one released; trains up to and
+    /// including the cursor have been dispatched, and the trains after it are sorted by prepare time.
     /// </summary>
     public class Timetable : MonoBehaviour
     {
         private List<ScheduledTrain> scheduledTrains = new List<ScheduledTrain>();
         private bool sorted;
         /// <summary>
-        /// Index of the last released train; -1 means none yet. Only valid against the sorted
-        /// order, so any reorder must reset it.
+        /// Index of the last released train; -1 means none yet. Sorting leaves the trains up to it
+        /// in place, so it stays valid.
         /// </summary>
         private int dispatchedIdx = -1;
 
@@ -29,8 +29,6 @@ namespace Game.Schedule
             // Also registers the train in the shared repository, which skips it with a warning if
             // its reporting number is already there.
             GameController.ScheduledTrainRepository.AddTrain(scheduledTrain);
-            // The cursor is not reset here, so a train added with an earlier prepare time sorts in
-            // before the cursor and is never released.
             this.sorted = false;
         }
 
@@ -119,9 +117,11 @@ namespace Game.Schedule
                 return;
             }
             
-            // List.Sort is unstable, so trains with equal prepare times may swap order between
-            // sorts.
-            scheduledTrains.Sort((t1, t2) => t1.PrepareTime.CompareTo(t2.PrepareTime));
+            // Only the trains after the cursor are sorted, so a train added with an earlier prepare
+            // time is released next. List.Sort is unstable, so trains with equal prepare times may
+            // swap order between sorts.
+            scheduledTrains.Sort(dispatchedIdx + 1, scheduledTrains.Count - dispatchedIdx - 1,
+                Comparer<ScheduledTrain>.Create((t1, t2) => t1.PrepareTime.CompareTo(t2.PrepareTime)));
             sorted = true;
         }
         

@@ -36,8 +36,11 @@ namespace UnitTests
             dialog.ContinueClicked();
             Assert.That(!dialog.IsEnabled() && clock.TimeDelta == 1);
 
-            dialog.ShowModalDialog("3", "c", "Go", null, "Skip", () => ran += "skip", false);
+            dialog.ShowModalDialog("3", "c", "Go", null, "Skip",
+                () => dialog.ShowModalDialog("4", "d", "Go", null, "Skip", () => ran += "skip", false), false);
             Assert.That(dialog.SkipButton.gameObject.activeSelf);
+            dialog.SkipClicked();
+            Assert.That(dialog.IsEnabled() && clock.TimeDelta == 0);
             dialog.SkipClicked();
             Assert.That(ran, Is.EqualTo("nextskip"));
             Assert.That(!dialog.IsEnabled() && clock.TimeDelta == 1);

@@ -74,6 +74,7 @@ namespace UnitTests
             saved.Advance();
             saved.Advance();
             var loaded = Controller();
+            Assert.That(loaded.ResearchProgress[TrackSpeed].First().Points, Is.Zero);
 
             new ResearchController.SavedResearchController(saved).Load(loaded);
             loaded.Advance();

@@ -54,6 +54,8 @@ namespace UnitTests
 
             timetable.RewindToTime(At(600));
             Assert.That(timetable.LastDispatched, Is.SameAs(second));
+            var added = Add("added", 300);
+            Assert.That(timetable.NextToPrepare(At(600)), Is.SameAs(added));
             Assert.That(timetable.NextToPrepare(At(3600)), Is.SameAs(third));
             Assert.That(timetable.NextToPrepare(At(3600)), Is.Null);
         }

@@ -60,9 +60,11 @@ namespace UnitTests
             row.OnClick();
             Assert.That(camera.position, Is.EqualTo(new Vector3(11, 1, 0)));
 
-            trains.Trains.Clear();
+            atSemaphore.StopReasons.Clear();
+            atSemaphore.Head = platform;
             panel.SendMessage("Update");
             Assert.That(panel.AtSemaphoreContent.transform.childCount, Is.Zero);
+            Assert.That(panel.JustArrivedContent.transform.childCount, Is.EqualTo(2));
             Assert.That(panel.AtSemaphoreZeroText.gameObject.activeSelf && !panel.WaitingToEnterZeroText.gameObject.activeSelf);
         }
     }

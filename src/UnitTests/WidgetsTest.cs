@@ -39,6 +39,10 @@ namespace UnitTests
             change.Button.interactable = true;
             change.OnPointerExit(pointer);
             Assert.That(change.Text.text, Is.EqualTo("Buy"));
+            change.OnPointerEnter(pointer);
+            change.Button.interactable = false;
+            change.OnPointerExit(pointer);
+            Assert.That(change.Text.text, Is.EqualTo("Buy"));
         }
 
         [Test]

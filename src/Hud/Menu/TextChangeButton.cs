@@ -31,7 +31,7 @@ namespace Game.Hud.Menu
         {
             // previousText is null unless enter stored it, so exit restores only what enter
             // replaced.
-            if(Button.interactable && previousText == null)
+            if(previousText == null)
             {
                 return;
             }

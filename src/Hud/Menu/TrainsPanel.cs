@@ -38,10 +38,10 @@ namespace Game.Hud.Menu
 
 
         /// <summary>
-        /// Starts as every shown key; keys still here after the three passes belong to trains no
-        /// longer listed and get destroyed.
+        /// Starts as every shown key with its list; keys still here after the three passes belong
+        /// to trains no longer in that list and get destroyed.
         /// </summary>
-        readonly List<string> nonUpdatedTrains = new List<string>();
+        readonly List<(Dictionary<string, TrainsPanelItem> ShownTrains, string ReportingNumber)> nonUpdatedTrains = new List<(Dictionary<string, TrainsPanelItem>, string)>();
 
         public TrainsPanel()
         {
@@ -50,26 +50,24 @@ namespace Game.Hud.Menu
 
         private void Update()
         {
-            // A reporting number in more than one list is removed only once per pass, so a
-            // duplicate may leave one copy and get its items cleared.
             nonUpdatedTrains.Clear();
-            nonUpdatedTrains.AddRange(atSemaphoreTrains.Keys);
-            nonUpdatedTrains.AddRange(justArrivedTrains.Keys);
-            nonUpdatedTrains.AddRange(waitingToEnterTrains.Keys);
+            nonUpdatedTrains.AddRange(atSemaphoreTrains.Keys.Select(key => (atSemaphoreTrains, key)));
+            nonUpdatedTrains.AddRange(justArrivedTrains.Keys.Select(key => (justArrivedTrains, key)));
+            nonUpdatedTrains.AddRange(waitingToEnterTrains.Keys.Select(key => (waitingToEnterTrains, key)));
             TrainsAtSemaphore.ForEach((train) =>
             {
                 CheckOrCreate(train, atSemaphoreTrains, AtSemaphoreContent);
-                nonUpdatedTrains.Remove(train.Schedule.ReportingNumber);
+                nonUpdatedTrains.Remove((atSemaphoreTrains, train.Schedule.ReportingNumber));
             });
             WaitingToEnter.ForEach(train =>
             {
                 CheckOrCreate(train, waitingToEnterTrains, WaitingToEnterContent);
-                nonUpdatedTrains.Remove(train.ReportingNumber);
+                nonUpdatedTrains.Remove((waitingToEnterTrains, train.ReportingNumber));
             });
             JustArrivedTrains.ForEach(train =>
             {
                 CheckOrCreate(train, justArrivedTrains, JustArrivedContent);
-                nonUpdatedTrains.Remove(train.Schedule.ReportingNumber);
+                nonUpdatedTrains.Remove((justArrivedTrains, train.Schedule.ReportingNumber));
             });
 
             // The "none" text shows only when its list is empty.
@@ -77,23 +75,10 @@ namespace Game.Hud.Menu
             WaitingToEnterZeroText.gameObject.SetActive(!WaitingToEnter.Any());
             JustArrivedZeroText.gameObject.SetActive(!JustArrivedTrains.Any());
 
-            nonUpdatedTrains.ForEach(reportingNumber =>
+            nonUpdatedTrains.ForEach(shown =>
             {
-                if (atSemaphoreTrains.ContainsKey(reportingNumber))
-                {
-                    atSemaphoreTrains[reportingNumber].Clear();
-                    atSemaphoreTrains.Remove(reportingNumber);
-                }
-                if (waitingToEnterTrains.ContainsKey(reportingNumber))
-                {
-                    waitingToEnterTrains[reportingNumber].Clear();
-                    waitingToEnterTrains.Remove(reportingNumber);
-                }
-                if (justArrivedTrains.ContainsKey(reportingNumber))
-                {
-                    justArrivedTrains[reportingNumber].Clear();
-                    justArrivedTrains.Remove(reportingNumber);
-                }
+                shown.ShownTrains[shown.ReportingNumber].Clear();
+                shown.ShownTrains.Remove(shown.ReportingNumber);
             });
         }
 
