@@ -93,9 +93,8 @@ namespace Game.Hud
         [UsedImplicitly]
         public void OpenTrainDetail()
         {
-            // Called from the UI; displayedMessage is null between messages, and nothing here
-            // checks for that.
-            if (displayedMessage.Train == null)
+            // Called from the UI; does nothing between messages, while displayedMessage is null.
+            if (displayedMessage?.Train == null)
             {
                 return;
             }

@@ -27,9 +27,7 @@ namespace Game.Time
 
         private void Update()
         {
-            // Fractions below a millisecond are dropped each frame, so the clock runs slightly
-            // slow; for example 16.7 ms of frame time at speed 1 adds 16 ms.
-            CurrentTime = CurrentTime.Add(new TimeSpan(0, 0, 0, 0, (int) (TimeDelta * 1000)));
+            CurrentTime = CurrentTime.Add(TimeSpan.FromTicks((long) (TimeDelta * TimeSpan.TicksPerSecond)));
             // Drops days and fractions of a second, so the display wraps past midnight.
             TimeSpan totalTime = new TimeSpan(CurrentTime.Hours, CurrentTime.Minutes, CurrentTime.Seconds);
             TimeInfo.SetTime(totalTime);
