@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Game;
 using Game.Railroad;
 using UnityEngine;
-using Boolean = System.Boolean;
 
 namespace Game
 {
@@ -26,7 +24,7 @@ namespace Game
         {
             if (selectedSemaphore != null)
             {
-                UpdatePossibleDesinations();
+                UpdatePossibleDestinations();
             }
         }
 
@@ -52,7 +50,7 @@ namespace Game
             }
 
             selectedSemaphore = newSelectedSemaphore;
-            UpdatePossibleDesinations();
+            UpdatePossibleDestinations();
 
             selectedSemaphore.BoardSemaphore.Select();
         }
@@ -121,7 +119,7 @@ namespace Game
             possibleDestinations = null;
         }
 
-        private void UpdatePossibleDesinations()
+        private void UpdatePossibleDestinations()
         {
             var newPossibleDestinations = Interlocking.GetPossibleDestinations(selectedSemaphore, ModifKeyPressed());
 
@@ -152,7 +150,7 @@ namespace Game
             }
         }
 
-        private static Boolean ModifKeyPressed() => Input.GetKey(KeyCode.LeftControl);
+        private static bool ModifKeyPressed() => Input.GetKey(KeyCode.LeftControl);
 
         /// <summary>
         /// Throws when no destinations are computed, since the copy is made from null.

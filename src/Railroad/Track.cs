@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Game.Board;
-using Game.Railroad;
 using UnityEngine;
 
 namespace Game.Railroad
