@@ -117,16 +117,15 @@ namespace Game
             public ResearchItem Load()
             {
                 var originalItem = ResearchIndex[id];
-                var points = this.points == this.pointsNeeded ? this.pointsNeeded : originalItem.PointsNeeded;
-                var item = new ResearchItem(
+                var pointsNeeded = points == this.pointsNeeded ? this.pointsNeeded : originalItem.PointsNeeded;
+                return new ResearchItem(
                     id,
                     originalItem.Research,
                     originalItem.Title,
                     originalItem.Description,
-                    points,
+                    pointsNeeded,
                     originalItem.Value
-                ) {Points = this.points};
-                return item;
+                ) {Points = points};
             }
         }
 
@@ -237,8 +236,7 @@ namespace Game
 
         private ResearchItem GetNotResearchedItem(Research research)
         {
-            var item = ResearchProgress[research].FirstOrDefault(researchItem => !researchItem.IsFinished());
-            return item;
+            return ResearchProgress[research].FirstOrDefault(researchItem => !researchItem.IsFinished());
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Game.Hud.Menu
             {
                 // Only an item that is neither finished nor current can be started, and only if
                 // the controller reports it available.
-                ResearchButton.enabled = this.ResearchController.IsAvailable(item);
+                ResearchButton.enabled = ResearchController.IsAvailable(item);
                 ResearchButtonText.text = "Research";
             }
         }
