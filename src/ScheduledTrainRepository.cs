@@ -113,7 +113,7 @@ namespace Game
                 var loadedVisits = visits.Select(savedVisit => savedVisit.Load()).ToList();
                 var loadedVehicles = vehicles.Select(savedVehicle => savedVehicle.Load()).ToList();
                 Contract.Contract loadedContract = contract?.Load(contractController);
-                var loadedScheduledTrain = new ScheduledTrain(reportingNumber, maxSpeed, loadedVisits, loadedVehicles, prototype, loadedContract)
+                return new ScheduledTrain(reportingNumber, maxSpeed, loadedVisits, loadedVehicles, prototype, loadedContract)
                 {
                     Origin = origin,
                     Destination = destination,
@@ -121,8 +121,6 @@ namespace Game
                     Disposed = disposed,
                     KeepAtTerminus = keepAtTerminus
                 };
-
-                return loadedScheduledTrain;
             }
 
             public void LoadConverts(ScheduledTrainRepository scheduledTrainRepository)

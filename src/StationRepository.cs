@@ -32,9 +32,9 @@ namespace Game
 			return this.stations[name];
 		}
 
-		public Station GetStationByRef(char name)
+		public Station GetStationByRef(char levelChar)
 		{
-			return stationsByRef[name];
+			return stationsByRef[levelChar];
 		}
 
 		public void Clear()
